@@ -1,0 +1,28 @@
+using System.IO;
+
+namespace Railway
+{
+    class Protokoll
+    {
+        public StreamWriter protokoll;
+        private DirectoryInfo diProtokoll;
+        private DirectoryInfo diWeichensteller;
+
+        public Protokoll()
+        {
+            // The log lives in a Weichensteller folder below the user's temp directory and is
+            // appended to.
+            diProtokoll = new DirectoryInfo(Path.GetTempPath());
+            diWeichensteller = diProtokoll.CreateSubdirectory("Weichensteller");
+            try
+            {
+                protokoll = File.AppendText(diWeichensteller.FullName + "\\protokoll.txt");
+            }
+            catch
+            {
+
+            }
+        }
+    }
+
+}
