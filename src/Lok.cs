@@ -461,10 +461,11 @@ namespace Railway
             bool rueck = false;
             if (GR == GleisRichtung.Kurve)
             {
-                // Curve lengths are approximated, so the sum of the tail's distances to both ends
-                // may exceed gleislaenge by up to 6 pixels and still count as fully on the track.
+                // The tail lies on the head's tangent, outside the arc, so once it has left the
+                // previous section the sum of its distances to both ends still exceeds gleislaenge
+                // by 7 to 10 pixels; up to 10 counts as fully on the track.
                 // Straight track demands an exact match.
-                if ((Punkte.pAbstand(this.Ende, this.Abschnitt.Start) + Punkte.pAbstand(this.Ende, this.Abschnitt.Ende)) <= (this.Abschnitt.gleislaenge + 6))
+                if ((Punkte.pAbstand(this.Ende, this.Abschnitt.Start) + Punkte.pAbstand(this.Ende, this.Abschnitt.Ende)) <= (this.Abschnitt.gleislaenge + 10))
                 {
                     rueck = true;
                 }

@@ -164,6 +164,14 @@ namespace Railway
                 }
                 else
                 {
+                    // A train reversed out towards an open end (no neighbour) leaves the layout once
+                    // it is about to pass that end.
+                    if ((zug.clockwise ? zug.Abschnitt.Nachbar_Ende : zug.Abschnitt.Nachbar_Start) == null
+                        && Punkte.pAbstand(zug.Position, zug.clockwise ? zug.Abschnitt.Start : zug.Abschnitt.Ende) >= zug.Abschnitt.gleislaenge - zug.aktuelleVelo - 3)
+                    {
+                        Loks.RemoveAt(index);
+                        continue;
+                    }
                     this.berechneLokPosition(zug);
                     // The special train stopping by itself (not waiting at a lever) ends the game.
                     if (zug.aktuelleVelo == 0 && zug.GetType() == typeof(RoyalLok))
@@ -233,8 +241,9 @@ namespace Railway
             Lok.gleiswechsel = false;
             int abstandStart = Punkte.pAbstand(Lok.Position, Lok.Abschnitt.Start);
             int abstandEnde = Punkte.pAbstand(Lok.Position, Lok.Abschnitt.Ende);
-            // Reaching the section length from either end means the train has left this section.
-            if (abstandStart >= Lok.Abschnitt.gleislaenge || abstandEnde >= Lok.Abschnitt.gleislaenge)
+            // Reaching the section length from the end it came from means the train has left this
+            // section; a train snapped back onto that end has not.
+            if ((Lok.clockwise ? abstandStart : abstandEnde) >= Lok.Abschnitt.gleislaenge)
             {
                 Lok.anzahlGleise++;
                 Lok.gleiswechsel = true;
@@ -322,8 +331,8 @@ namespace Railway
                 wAbstand = Punkte.pAbstand(Lok.nextWeiche.Beginn, Lok.Position);
                 // The train stops only when approaching a switch from a branch side that the
                 // switch is not set to.
-                if ((Lok.nextWeiche.Einfahrt != Lok.Richtung) && ( (Lok.nextWeiche.abbiegen && Lok.Abschnitt.Typ == GleisTyp.Gerade)
-                    || (!Lok.nextWeiche.abbiegen && Lok.Abschnitt.Typ != GleisTyp.Gerade)))
+                if ((Lok.nextWeiche.Einfahrt != Lok.Richtung) && ( (Lok.nextWeiche.abbiegen && Lok.Abschnitt.Typ == Bogen.ohne)
+                    || (!Lok.nextWeiche.abbiegen && Lok.Abschnitt.Typ != Bogen.ohne)))
                 {
                     // Stop inside a band one train length wide just before the stop distance, so a
                     // train moving in steps still hits it.

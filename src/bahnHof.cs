@@ -3,8 +3,6 @@
 using System.Speech.Synthesis;
 using System.Windows.Forms;
 
-using Geometrie;
-
 #endregion
 
 namespace Railway

@@ -1,0 +1,239 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Railway
+{
+    /// <summary>
+    /// The main window: the layout on a 900×600 surface with twelve levers and twelve signals,
+    /// the three stations, Score and Highscore, a comment line and the buttons.
+    /// </summary>
+    class Weichensteller : Form
+    {
+        private IContainer components;
+        public PictureBox pbAnlage;
+        public Label lblScore;
+        public Label lblHighscore;
+        public Label lblKommentar;
+        public Button btnStart;
+        public Button btnPause;
+        public Button btnOptionen;
+        public Button btnHilfe;
+        public Button btnEnde;
+        public Timer tmrSpiel;
+
+        public Anlage Modell = new Anlage();
+        public Kontrolle[] Hebel = new Kontrolle[12];
+        public Signal[] Signale = new Signal[12];
+        public Color[] LokFarbe = new Color[3];
+        /// <summary>
+        /// Entries A to E: red while a train started there has not yet passed its start switch.
+        /// </summary>
+        public Color[] FarbeEinfahrt = { Color.Blue, Color.Blue, Color.Blue, Color.Blue, Color.Blue };
+        public Regie regie;
+        public Optionen optionen = new Optionen();
+        private bool test;
+        private int sprache;
+
+        public Weichensteller(bool mitTrucks)
+        {
+            InitializeComponent();
+            test = mitTrucks;
+            sprache = Sprache.indexSprache;
+            LokFarbe[0] = optionen.Farben[Properties.Settings.Default.Farbe0];
+            LokFarbe[1] = optionen.Farben[Properties.Settings.Default.Farbe1];
+            LokFarbe[2] = optionen.Farben[Properties.Settings.Default.Farbe2];
+            for (int i = 0; i < 12; i++)
+            {
+                Hebel[i] = new Kontrolle(i);
+                Hebel[i].Parent = pbAnlage;
+                Signale[i] = new Signal(i);
+                Signale[i].Parent = pbAnlage;
+            }
+            regie = new Regie(Modell, Signale, Hebel, LokFarbe);
+            regie.aktuelleSprache = sprache;
+            beschrifte();
+            lblKommentar.Text = Sprache.tStart[sprache];
+        }
+
+        private void beschrifte()
+        {
+            Text = Sprache.tControl[sprache, 9];
+            btnStart.Text = Sprache.tControl[sprache, 3];
+            btnPause.Text = Sprache.tControl[sprache, 4];
+            btnOptionen.Text = Sprache.tControl[sprache, 7];
+            btnHilfe.Text = Sprache.tControl[sprache, 8];
+            btnEnde.Text = Sprache.tControl[sprache, 6];
+            zeigePunkte();
+        }
+
+        private void zeigePunkte()
+        {
+            lblScore.Text = Sprache.tControl[sprache, 0] + ": " + regie.zuege;
+            lblHighscore.Text = Sprache.tControl[sprache, 1] + ": " + Properties.Settings.Default.Highscore;
+        }
+
+        private void pbAnlage_Paint(object sender, PaintEventArgs pea)
+        {
+            Graphics g = pea.Graphics;
+            Modell.zeichneGleisplan(g, FarbeEinfahrt);
+            for (int j = 0; j < 3; j++)
+            {
+                // Each station picture sits beside its two stop points, framed in its colour.
+                Point a = Lok.Haltepunkt[j, 0];
+                Point b = Lok.Haltepunkt[j, 1];
+                Rectangle bild = a.X == b.X ? new Rectangle(a.X + 16, (a.Y + b.Y) / 2 - 28, 75, 56)
+                                            : new Rectangle((a.X + b.X) / 2 - 37, a.Y - 72, 75, 56);
+                SolidBrush rahmen = new SolidBrush(LokFarbe[j]);
+                g.FillRectangle(rahmen, Rectangle.Inflate(bild, 4, 4));
+                g.DrawImage(optionen.pbStation[j].BackgroundImage, bild);
+                rahmen.Dispose();
+            }
+            foreach (Lok lok in regie.Loks)
+            {
+                lok.zeichneLok(g);
+            }
+        }
+
+        private void btnEnde_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.pbAnlage = new System.Windows.Forms.PictureBox();
+            this.lblScore = new System.Windows.Forms.Label();
+            this.lblHighscore = new System.Windows.Forms.Label();
+            this.lblKommentar = new System.Windows.Forms.Label();
+            this.btnStart = new System.Windows.Forms.Button();
+            this.btnPause = new System.Windows.Forms.Button();
+            this.btnOptionen = new System.Windows.Forms.Button();
+            this.btnHilfe = new System.Windows.Forms.Button();
+            this.btnEnde = new System.Windows.Forms.Button();
+            this.tmrSpiel = new System.Windows.Forms.Timer(this.components);
+            ((System.ComponentModel.ISupportInitialize)(this.pbAnlage)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // pbAnlage
+            // 
+            this.pbAnlage.BackColor = System.Drawing.Color.DarkSeaGreen;
+            this.pbAnlage.Location = new System.Drawing.Point(0, 0);
+            this.pbAnlage.Name = "pbAnlage";
+            this.pbAnlage.Size = new System.Drawing.Size(900, 600);
+            this.pbAnlage.TabIndex = 0;
+            this.pbAnlage.TabStop = false;
+            this.pbAnlage.Paint += new System.Windows.Forms.PaintEventHandler(this.pbAnlage_Paint);
+            // 
+            // lblScore
+            // 
+            this.lblScore.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblScore.Location = new System.Drawing.Point(10, 610);
+            this.lblScore.Name = "lblScore";
+            this.lblScore.Size = new System.Drawing.Size(150, 25);
+            this.lblScore.TabIndex = 1;
+            // 
+            // lblHighscore
+            // 
+            this.lblHighscore.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblHighscore.Location = new System.Drawing.Point(170, 610);
+            this.lblHighscore.Name = "lblHighscore";
+            this.lblHighscore.Size = new System.Drawing.Size(200, 25);
+            this.lblHighscore.TabIndex = 2;
+            // 
+            // lblKommentar
+            // 
+            this.lblKommentar.Font = new System.Drawing.Font("Arial", 11F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblKommentar.ForeColor = System.Drawing.Color.DarkBlue;
+            this.lblKommentar.Location = new System.Drawing.Point(10, 642);
+            this.lblKommentar.Name = "lblKommentar";
+            this.lblKommentar.Size = new System.Drawing.Size(880, 22);
+            this.lblKommentar.TabIndex = 3;
+            // 
+            // btnStart
+            // 
+            this.btnStart.BackColor = System.Drawing.Color.Lime;
+            this.btnStart.Location = new System.Drawing.Point(380, 606);
+            this.btnStart.Name = "btnStart";
+            this.btnStart.Size = new System.Drawing.Size(95, 30);
+            this.btnStart.TabIndex = 4;
+            this.btnStart.UseVisualStyleBackColor = false;
+            // 
+            // btnPause
+            // 
+            this.btnPause.BackColor = System.Drawing.Color.Lime;
+            this.btnPause.Location = new System.Drawing.Point(483, 606);
+            this.btnPause.Name = "btnPause";
+            this.btnPause.Size = new System.Drawing.Size(95, 30);
+            this.btnPause.TabIndex = 5;
+            this.btnPause.UseVisualStyleBackColor = false;
+            // 
+            // btnOptionen
+            // 
+            this.btnOptionen.BackColor = System.Drawing.Color.Lime;
+            this.btnOptionen.Location = new System.Drawing.Point(586, 606);
+            this.btnOptionen.Name = "btnOptionen";
+            this.btnOptionen.Size = new System.Drawing.Size(95, 30);
+            this.btnOptionen.TabIndex = 6;
+            this.btnOptionen.UseVisualStyleBackColor = false;
+            // 
+            // btnHilfe
+            // 
+            this.btnHilfe.BackColor = System.Drawing.Color.Lime;
+            this.btnHilfe.Location = new System.Drawing.Point(689, 606);
+            this.btnHilfe.Name = "btnHilfe";
+            this.btnHilfe.Size = new System.Drawing.Size(95, 30);
+            this.btnHilfe.TabIndex = 7;
+            this.btnHilfe.UseVisualStyleBackColor = false;
+            // 
+            // btnEnde
+            // 
+            this.btnEnde.BackColor = System.Drawing.Color.Lime;
+            this.btnEnde.Location = new System.Drawing.Point(792, 606);
+            this.btnEnde.Name = "btnEnde";
+            this.btnEnde.Size = new System.Drawing.Size(95, 30);
+            this.btnEnde.TabIndex = 8;
+            this.btnEnde.UseVisualStyleBackColor = false;
+            this.btnEnde.Click += new System.EventHandler(this.btnEnde_Click);
+            // 
+            // tmrSpiel
+            // 
+            this.tmrSpiel.Interval = 100;
+            // 
+            // Weichensteller
+            // 
+            this.BackColor = System.Drawing.Color.Wheat;
+            this.ClientSize = new System.Drawing.Size(900, 670);
+            this.Controls.Add(this.btnEnde);
+            this.Controls.Add(this.btnHilfe);
+            this.Controls.Add(this.btnOptionen);
+            this.Controls.Add(this.btnPause);
+            this.Controls.Add(this.btnStart);
+            this.Controls.Add(this.lblKommentar);
+            this.Controls.Add(this.lblHighscore);
+            this.Controls.Add(this.lblScore);
+            this.Controls.Add(this.pbAnlage);
+            this.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
+            this.KeyPreview = true;
+            this.MaximizeBox = false;
+            this.Name = "Weichensteller";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            ((System.ComponentModel.ISupportInitialize)(this.pbAnlage)).EndInit();
+            this.ResumeLayout(false);
+
+        }
+
+    }
+}
