@@ -227,8 +227,9 @@ namespace Railway
                         }
                     }
 
-                    // Leaving a station clears the greeting once the train runs normally again.
-                    if (Loks.Count > 0 && ((RoyalLok)Loks[index]).ZeitImBahnhof == 0 && Loks[index].aktuelleVelo > 1 && Loks[index].anzahlGleise > 0)
+                    // Leaving a station clears the greeting once the train runs normally again; once
+                    // the royal train has been removed, index names another train or none.
+                    if (index < Loks.Count && Loks[index] is RoyalLok && ((RoyalLok)Loks[index]).ZeitImBahnhof == 0 && Loks[index].aktuelleVelo > 1 && Loks[index].anzahlGleise > 0)
                     {
                         Kommentar = "";
                     }

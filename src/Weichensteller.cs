@@ -35,6 +35,9 @@ namespace Railway
         public Optionen optionen = new Optionen();
         private bool test;
         private int sprache;
+        private int ticks;
+        private bool pausiert;
+        private string zugKommentar;
 
         public Weichensteller(bool mitTrucks)
         {
@@ -48,24 +51,32 @@ namespace Railway
             {
                 Hebel[i] = new Kontrolle(i);
                 Hebel[i].Parent = pbAnlage;
+                Hebel[i].AbbiegenChanged += Hebel_AbbiegenChanged;
                 Signale[i] = new Signal(i);
                 Signale[i].Parent = pbAnlage;
             }
             regie = new Regie(Modell, Signale, Hebel, LokFarbe);
             regie.aktuelleSprache = sprache;
             beschrifte();
-            lblKommentar.Text = Sprache.tStart[sprache];
         }
 
         private void beschrifte()
         {
             Text = Sprache.tControl[sprache, 9];
             btnStart.Text = Sprache.tControl[sprache, 3];
-            btnPause.Text = Sprache.tControl[sprache, 4];
+            btnPause.Text = Sprache.tControl[sprache, pausiert ? 5 : 4];
             btnOptionen.Text = Sprache.tControl[sprache, 7];
             btnHilfe.Text = Sprache.tControl[sprache, 8];
             btnEnde.Text = Sprache.tControl[sprache, 6];
             zeigePunkte();
+            if (pausiert)
+            {
+                lblKommentar.Text = Sprache.tWeiter[sprache];
+            }
+            else if (ticks == 0 && !tmrSpiel.Enabled)
+            {
+                lblKommentar.Text = Sprache.tStart[sprache];
+            }
         }
 
         private void zeigePunkte()
@@ -93,6 +104,150 @@ namespace Railway
             foreach (Lok lok in regie.Loks)
             {
                 lok.zeichneLok(g);
+            }
+        }
+
+        private void Hebel_AbbiegenChanged(object sender, EventArgs e)
+        {
+            int i = Array.IndexOf(Hebel, sender);
+            Signale[i].Abbiegen = Hebel[i].Abbiegen;
+            Modell.Weichen[i].abbiegen = Hebel[i].Abbiegen;
+        }
+
+        /// <summary>
+        /// F1 to F12 flip lever 1 to 12 as a click does, but not while a train is on its switch.
+        /// </summary>
+        private void Weichensteller_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode >= Keys.F1 && e.KeyCode <= Keys.F12)
+            {
+                Kontrolle hebel = Hebel[e.KeyCode - Keys.F1];
+                if (hebel.Enabled)
+                {
+                    hebel.KontrolleOnClick(hebel, EventArgs.Empty);
+                }
+                e.Handled = true;
+            }
+        }
+
+        private void btnStart_Click(object sender, EventArgs e)
+        {
+            regie.initialisieren();
+            regie.Kommentar = null;
+            zugKommentar = null;
+            for (int i = 0; i < Modell.Weichen.Length; i++)
+            {
+                Modell.Weichen[i].initialisiereWeiche(i);
+            }
+            for (int i = 0; i < 12; i++)
+            {
+                Hebel[i].Abbiegen = false;
+                Hebel[i].BackColor = Color.Blue;
+                Hebel[i].Enabled = true;
+                Hebel[i].Invalidate();
+            }
+            ticks = 0;
+            pausiert = false;
+            beschrifte();
+            tmrSpiel.Start();
+        }
+
+        private void btnPause_Click(object sender, EventArgs e)
+        {
+            if (tmrSpiel.Enabled)
+            {
+                tmrSpiel.Stop();
+                pausiert = true;
+            }
+            else if (pausiert)
+            {
+                pausiert = false;
+                tmrSpiel.Start();
+            }
+            beschrifte();
+        }
+
+        private void tmrSpiel_Tick(object sender, EventArgs e)
+        {
+            regie.maxAnzahlZuege = 3;
+            // Every 60th tick a new train; during the royal visit the stations hold all others back.
+            if (ticks++ % 60 == 0 && !regie.bRoyalTrainFaehrt)
+            {
+                int anzahl = regie.Loks.Count;
+                regie.prepareLokStart(test);
+                if (regie.Loks.Count > anzahl)
+                {
+                    zugKommentar = Sprache.tNeuerZug[sprache] + Konstanten.Einfahrt[sprache, regie.Loks[anzahl].Startweiche - 12];
+                }
+            }
+            if (regie.bRoyalTrainStarten)
+            {
+                tmrSpiel.Stop();
+                regie.prepareRoyalTrainStart(test);
+                tmrSpiel.Start();
+            }
+            regie.nextMove(test);
+            for (int k = 0; k < 5; k++)
+            {
+                FarbeEinfahrt[k] = Color.Blue;
+            }
+            foreach (Lok lok in regie.Loks)
+            {
+                if (lok.anzahlGleise < 1)
+                {
+                    FarbeEinfahrt[lok.Startweiche - 12] = Color.Red;
+                }
+            }
+            lblKommentar.Text = regie.bRoyalTrainFaehrt && !string.IsNullOrEmpty(regie.Kommentar) ? regie.Kommentar : zugKommentar;
+            zeigePunkte();
+            pbAnlage.Invalidate();
+            if (regie.Abbruch != Spielabbruch.keinAbbruch)
+            {
+                spielEnde();
+            }
+        }
+
+        private void spielEnde()
+        {
+            tmrSpiel.Stop();
+            regie.speakGameOver(regie.Abbruch, sprache);
+            lblKommentar.Text = regie.Abbruch == Spielabbruch.Kollision ? Sprache.tSpielendeKollision[sprache]
+                              : regie.Abbruch == Spielabbruch.RoyalRueckwaerts ? Sprache.tSpielendeRTdrehen[sprache]
+                              : Sprache.tSpielendeRTstoppt[sprache];
+            if (regie.zuege > Properties.Settings.Default.Highscore)
+            {
+                Properties.Settings.Default.Highscore = regie.zuege;
+                Properties.Settings.Default.Save();
+            }
+            zeigePunkte();
+            pbAnlage.Invalidate();
+        }
+
+        /// <summary>
+        /// A click on a running train reverses it; reversing the royal train ends the game.
+        /// </summary>
+        private void pbAnlage_MouseClick(object sender, MouseEventArgs e)
+        {
+            if (!tmrSpiel.Enabled)
+            {
+                return;
+            }
+            foreach (Lok lok in regie.Loks)
+            {
+                if (lok.enthaelt(e.Location))
+                {
+                    if (lok is RoyalLok)
+                    {
+                        regie.Abbruch = Spielabbruch.RoyalRueckwaerts;
+                        spielEnde();
+                    }
+                    else
+                    {
+                        lok.dreheLok(Modell.gleis[lok.letzterAbschnitt], test);
+                    }
+                    pbAnlage.Invalidate();
+                    return;
+                }
             }
         }
 
@@ -135,6 +290,7 @@ namespace Railway
             this.pbAnlage.TabIndex = 0;
             this.pbAnlage.TabStop = false;
             this.pbAnlage.Paint += new System.Windows.Forms.PaintEventHandler(this.pbAnlage_Paint);
+            this.pbAnlage.MouseClick += new System.Windows.Forms.MouseEventHandler(this.pbAnlage_MouseClick);
             // 
             // lblScore
             // 
@@ -169,6 +325,7 @@ namespace Railway
             this.btnStart.Size = new System.Drawing.Size(95, 30);
             this.btnStart.TabIndex = 4;
             this.btnStart.UseVisualStyleBackColor = false;
+            this.btnStart.Click += new System.EventHandler(this.btnStart_Click);
             // 
             // btnPause
             // 
@@ -178,6 +335,7 @@ namespace Railway
             this.btnPause.Size = new System.Drawing.Size(95, 30);
             this.btnPause.TabIndex = 5;
             this.btnPause.UseVisualStyleBackColor = false;
+            this.btnPause.Click += new System.EventHandler(this.btnPause_Click);
             // 
             // btnOptionen
             // 
@@ -210,6 +368,7 @@ namespace Railway
             // tmrSpiel
             // 
             this.tmrSpiel.Interval = 100;
+            this.tmrSpiel.Tick += new System.EventHandler(this.tmrSpiel_Tick);
             // 
             // Weichensteller
             // 
@@ -230,6 +389,7 @@ namespace Railway
             this.MaximizeBox = false;
             this.Name = "Weichensteller";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.Weichensteller_KeyDown);
             ((System.ComponentModel.ISupportInitialize)(this.pbAnlage)).EndInit();
             this.ResumeLayout(false);
 
