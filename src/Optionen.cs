@@ -423,6 +423,15 @@ namespace Railway
             {
                 rdbSprache[i].Checked = aktKonfigSprache[i];
             }
+            // Unchecking enables a colour for the other stations again, so all unchecking comes
+            // before the colours to keep are checked.
+            for (int i = 0; i < AnzahlFarben; i++)
+            {
+                for (int j = 0; j < 3; j++)
+                {
+                    rdbFarbe[j, i].Checked = rdbFarbe[j, i].Checked && aktKonfigFarbe[j, i];
+                }
+            }
             for (int i = 0; i < AnzahlFarben; i++)
             {
                 for (int j = 0; j < 3; j++)

@@ -44,9 +44,6 @@ namespace Railway
             InitializeComponent();
             test = mitTrucks;
             sprache = Sprache.indexSprache;
-            LokFarbe[0] = optionen.Farben[Properties.Settings.Default.Farbe0];
-            LokFarbe[1] = optionen.Farben[Properties.Settings.Default.Farbe1];
-            LokFarbe[2] = optionen.Farben[Properties.Settings.Default.Farbe2];
             for (int i = 0; i < 12; i++)
             {
                 Hebel[i] = new Kontrolle(i);
@@ -56,8 +53,103 @@ namespace Railway
                 Signale[i].Parent = pbAnlage;
             }
             regie = new Regie(Modell, Signale, Hebel, LokFarbe);
-            regie.aktuelleSprache = sprache;
+            // The saved choice goes into the dialog and is applied. All colours are cleared first,
+            // so that no station's colour is enabled again for another station on the way.
+            optionen.rdbSprache[sprache].Checked = true;
+            int[] farben = { Properties.Settings.Default.Farbe0, Properties.Settings.Default.Farbe1, Properties.Settings.Default.Farbe2 };
+            for (int j = 0; j < 3; j++)
+            {
+                for (int i = 0; i < Optionen.AnzahlFarben; i++)
+                {
+                    optionen.rdbFarbe[j, i].Checked = false;
+                }
+            }
+            for (int j = 0; j < 3; j++)
+            {
+                optionen.rdbFarbe[j, farben[j]].Checked = true;
+            }
+            if (Properties.Settings.Default.Galerie)
+            {
+                optionen.rdbGalerie.Checked = true;
+                foreach (int k in new[] { Properties.Settings.Default.Station0, Properties.Settings.Default.Station1, Properties.Settings.Default.Station2 })
+                {
+                    if (k < optionen.clbGalerie.Items.Count)
+                    {
+                        optionen.clbGalerie.SetItemChecked(k, true);
+                    }
+                }
+                optionen.save_Konfiguration();                  // zeigt die Bilder der Auswahl
+            }
+            uebernehmeOptionen();
+        }
+
+        private int farbe(int station)
+        {
+            int i = 0;
+            while (!optionen.rdbFarbe[station, i].Checked && i < Optionen.AnzahlFarben - 1)
+            {
+                i++;
+            }
+            return i;
+        }
+
+        private void uebernehmeOptionen()
+        {
+            sprache = Sprache.indexSprache = regie.aktuelleSprache = optionen.neueSprache;
+            for (int j = 0; j < 3; j++)
+            {
+                LokFarbe[j] = optionen.Farben[farbe(j)];
+            }
             beschrifte();
+            pbAnlage.Invalidate();
+        }
+
+        /// <summary>
+        /// Save (Yes) applies the dialog and keeps it in the settings, Set (OK) applies it for this
+        /// run, Cancel restores the dialog. The game waits meanwhile.
+        /// </summary>
+        private void btnOptionen_Click(object sender, EventArgs e)
+        {
+            bool lief = tmrSpiel.Enabled;
+            tmrSpiel.Stop();
+            optionen.save_Konfiguration();
+            DialogResult antwort = optionen.ShowDialog(this);
+            if (antwort == DialogResult.Yes || antwort == DialogResult.OK)
+            {
+                uebernehmeOptionen();
+            }
+            else
+            {
+                optionen.reset_Konfiguration();
+            }
+            if (antwort == DialogResult.Yes)
+            {
+                Properties.Settings.Default.Sprache = sprache;
+                Properties.Settings.Default.Farbe0 = farbe(0);
+                Properties.Settings.Default.Farbe1 = farbe(1);
+                Properties.Settings.Default.Farbe2 = farbe(2);
+                Properties.Settings.Default.Galerie = optionen.rdbGalerie.Checked;
+                Properties.Settings.Default.Save();
+            }
+            if (lief)
+            {
+                tmrSpiel.Start();
+            }
+        }
+
+        private void btnHilfe_Click(object sender, EventArgs e)
+        {
+            bool lief = tmrSpiel.Enabled;
+            tmrSpiel.Stop();
+            using (frmHilfe hilfe = new frmHilfe())
+            {
+                hilfe.LokFarbe = (Color[])LokFarbe.Clone();
+                hilfe.ShowDialog(this);
+            }
+            if (lief)
+            {
+                tmrSpiel.Start();
+            }
         }
 
         private void beschrifte()
@@ -99,6 +191,7 @@ namespace Railway
                 SolidBrush rahmen = new SolidBrush(LokFarbe[j]);
                 g.FillRectangle(rahmen, Rectangle.Inflate(bild, 4, 4));
                 g.DrawImage(optionen.pbStation[j].BackgroundImage, bild);
+                g.DrawString(optionen.stationCity[j], Font, Brushes.Black, bild.X + 2, bild.Bottom - 16);
                 rahmen.Dispose();
             }
             foreach (Lok lok in regie.Loks)
@@ -345,6 +438,7 @@ namespace Railway
             this.btnOptionen.Size = new System.Drawing.Size(95, 30);
             this.btnOptionen.TabIndex = 6;
             this.btnOptionen.UseVisualStyleBackColor = false;
+            this.btnOptionen.Click += new System.EventHandler(this.btnOptionen_Click);
             // 
             // btnHilfe
             // 
@@ -354,6 +448,7 @@ namespace Railway
             this.btnHilfe.Size = new System.Drawing.Size(95, 30);
             this.btnHilfe.TabIndex = 7;
             this.btnHilfe.UseVisualStyleBackColor = false;
+            this.btnHilfe.Click += new System.EventHandler(this.btnHilfe_Click);
             // 
             // btnEnde
             // 

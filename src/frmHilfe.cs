@@ -484,8 +484,9 @@ namespace Railway
             Position.Y = Modell.HilfeGleise[0].Start.Y - 6;
             // Position is shared with the form's Paint handler, and both handlers set X and Y
             // before use, so nothing carries over. With Y at track start − 6, the body (y −1 to
-            // 13) covers −7 to +7 around Start.Y.
-            Position.X = PosX; Grafik.TranslateTransform(Position.X, Position.Y);
+            // 13) covers −7 to +7 around Start.Y. Position is in form coordinates, so the box's
+            // own location is taken off.
+            Position.X = PosX; Grafik.TranslateTransform(Position.X - pbLokFahrt.Left, Position.Y - pbLokFahrt.Top);
 
             /// Verwendung mit Styleangabe
             Point[] lokdaten1 = new Point[] {new Point(-16, -1),

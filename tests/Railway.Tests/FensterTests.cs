@@ -26,7 +26,7 @@ namespace Railway.Tests
         public void Dispose()
         {
             fenster.Dispose();
-            Properties.Settings.Default.Reload();
+            Properties.Settings.Default.Reset();
         }
 
         private static void rufe(object ziel, string methode, object argument)
