@@ -78,7 +78,7 @@ namespace Railway
                         optionen.clbGalerie.SetItemChecked(k, true);
                     }
                 }
-                optionen.save_Konfiguration();                  // zeigt die Bilder der Auswahl
+                optionen.save_Konfiguration();                  // shows the checked pictures
             }
             uebernehmeOptionen();
         }
