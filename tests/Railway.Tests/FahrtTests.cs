@@ -34,7 +34,7 @@ namespace Railway.Tests
         }
 
         /// <summary>A train set up as prepareLokStart does, past its waiting time at the entry.</summary>
-        private Lok einsetzen(int gleis, int velo)
+        internal static Lok einsetzen(Regie regie, Anlage modell, int gleis, int velo)
         {
             Lok lok = new Lok(gleis, velo, Color.Red);
             lok.letzterAbschnitt = lok.abschnitt;
@@ -98,7 +98,7 @@ namespace Railway.Tests
         [InlineData(4)]
         public void ZugVonJederEinfahrtBleibtAufDemGleis(int gleis)
         {
-            Lok lok = einsetzen(gleis, 5);
+            Lok lok = einsetzen(regie, modell, gleis, 5);
             int abschnitte = 0;
             for (int t = 0; t < 400; t++)
             {
@@ -115,7 +115,7 @@ namespace Railway.Tests
         public void ZugHaeltVorFalschGestellterWeicheUndFaehrtMitSignalWeiter()
         {
             stelle(1 << 11);                                   // Weiche 12 abbiegend, der Zug kommt von rechts
-            Lok lok = einsetzen(1, 6);
+            Lok lok = einsetzen(regie, modell, 1, 6);
             int t = 0;
             while (lok.aktuelleVelo > 0 && t++ < 200)
             {
@@ -141,8 +141,8 @@ namespace Railway.Tests
         [Fact]
         public void ZweiZuegeStossenZusammen()
         {
-            einsetzen(0, 7);                                    // A fährt oben nach rechts,
-            einsetzen(2, 7);                                    // C kommt ihm oben entgegen
+            einsetzen(regie, modell, 0, 7);                     // A fährt oben nach rechts,
+            einsetzen(regie, modell, 2, 7);                     // C kommt ihm oben entgegen
             for (int t = 0; t < 300 && regie.Abbruch == Spielabbruch.keinAbbruch; t++)
             {
                 regie.nextMove(false);
@@ -155,7 +155,7 @@ namespace Railway.Tests
         [InlineData(31, 6)]                                     // in der Kurve hinauf nach links
         public void GewendeterZugFaehrtAufDemGleisZurueck(int nummer, int schritteHinein)
         {
-            Lok lok = einsetzen(3, 5);
+            Lok lok = einsetzen(regie, modell, 3, 5);
             while (lok.Abschnitt.nummer != nummer || !lok.komplettAufGleis(GleisRichtung.Horizontal) && nummer > 1000)
             {
                 schritt(lok);
@@ -182,7 +182,7 @@ namespace Railway.Tests
         [InlineData(3)]
         public void ZurEinfahrtGewendeterZugVerlaesstDieAnlage(int gleis)
         {
-            Lok lok = einsetzen(gleis, 5);
+            Lok lok = einsetzen(regie, modell, gleis, 5);
             for (int t = 0; t < 5; t++)
             {
                 schritt(lok);

@@ -128,16 +128,9 @@ namespace Railway.Tests
             rufe(fenster.btnStart, "OnClick", EventArgs.Empty);
             tick();
             fenster.regie.zuege = 7;
-            fenster.regie.Loks.Add(new Lok(0, 7, Color.Red));  // A fährt oben nach rechts,
-            fenster.regie.Loks.Add(new Lok(2, 7, Color.Red));  // C kommt ihm oben entgegen
-            foreach (Lok lok in fenster.regie.Loks.Skip(1))
-            {
-                lok.letzterAbschnitt = lok.abschnitt;
-                lok.Abschnitt = fenster.Modell.gleis[lok.abschnitt];
-                lok.Position = lok.clockwise ? lok.Abschnitt.Start : lok.Abschnitt.Ende;
-            }
-            fenster.regie.Loks.RemoveAt(0);
-            ohneWartezeit();
+            fenster.regie.Loks.Clear();
+            FahrtTests.einsetzen(fenster.regie, fenster.Modell, 0, 7);   // A fährt oben nach rechts,
+            FahrtTests.einsetzen(fenster.regie, fenster.Modell, 2, 7);   // C kommt ihm oben entgegen
             tick(300);
             Assert.False(fenster.tmrSpiel.Enabled);
             Assert.Equal(Spielabbruch.Kollision, fenster.regie.Abbruch);
