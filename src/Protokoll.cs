@@ -16,7 +16,7 @@ namespace Railway
             diWeichensteller = diProtokoll.CreateSubdirectory("Weichensteller");
             try
             {
-                protokoll = File.AppendText(diWeichensteller.FullName + "\\protokoll.txt");
+                protokoll = File.AppendText(Path.Combine(diWeichensteller.FullName, "protokoll.txt"));
             }
             catch
             {
