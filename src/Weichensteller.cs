@@ -226,6 +226,7 @@ namespace Railway
         private void btnStart_Click(object sender, EventArgs e)
         {
             regie.initialisieren();
+            regie.maxAnzahlZuege = 3;                       // Regie reads it in test mode
             regie.Kommentar = null;
             zugKommentar = null;
             for (int i = 0; i < Modell.Weichen.Length; i++)
@@ -262,7 +263,6 @@ namespace Railway
 
         private void tmrSpiel_Tick(object sender, EventArgs e)
         {
-            regie.maxAnzahlZuege = 3;
             // Every 60th tick a new train; during the royal visit the stations hold all others back.
             if (ticks++ % 60 == 0 && !regie.bRoyalTrainFaehrt)
             {
