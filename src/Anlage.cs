@@ -76,43 +76,44 @@ namespace Railway {
             Pen pBohle = new Pen(Color.Black, 2);
             SolidBrush BlauBrush = new SolidBrush(Color.Blue);
             SolidBrush RotBrush = new SolidBrush(Color.Red);
+            Font Schrift = new Font("Arial", 11, FontStyle.Bold);
 
             // Only a colour equal to Color.Blue gives blue. Color equality also compares the
             // known-colour state, so Color.FromArgb(0,0,255) still draws red. Any other value,
             // including Color.Empty, draws red.
             if (FarbeEinfahrt[0] == Color.Blue) {
-                g.DrawString("A", new Font("Arial", 11, FontStyle.Bold), BlauBrush, 10, 300);
+                g.DrawString("A", Schrift, BlauBrush, 10, 300);
                 g.DrawEllipse(pBlau, 5, 298, 22, 22);
             } else {
-                g.DrawString("A", new Font("Arial", 11, FontStyle.Bold), RotBrush, 10, 300);
+                g.DrawString("A", Schrift, RotBrush, 10, 300);
                 g.DrawEllipse(pRot, 5, 298, 22, 22);
             }
             if (FarbeEinfahrt[1] == Color.Blue) {
-                g.DrawString("B", new Font("Arial", 11, FontStyle.Bold), BlauBrush, 880, 332);
+                g.DrawString("B", Schrift, BlauBrush, 880, 332);
                 g.DrawEllipse(pBlau, 875, 330, 22, 22);
             } else {
-                g.DrawString("B", new Font("Arial", 11, FontStyle.Bold), RotBrush, 880, 332);
+                g.DrawString("B", Schrift, RotBrush, 880, 332);
                 g.DrawEllipse(pRot, 875, 330, 22, 22);
             }
             if (FarbeEinfahrt[2] == Color.Blue) {
-                g.DrawString("C", new Font("Arial", 11, FontStyle.Bold), BlauBrush, 10, 520);
+                g.DrawString("C", Schrift, BlauBrush, 10, 520);
                 g.DrawEllipse(pBlau, 5, 518, 22, 22);
             } else {
-                g.DrawString("C", new Font("Arial", 11, FontStyle.Bold), RotBrush, 10, 520);
+                g.DrawString("C", Schrift, RotBrush, 10, 520);
                 g.DrawEllipse(pRot, 5, 518, 22, 22);
             }
             if (FarbeEinfahrt[3] == Color.Blue) {
-                g.DrawString("D", new Font("Arial", 11, FontStyle.Bold), BlauBrush, 250, 570);
+                g.DrawString("D", Schrift, BlauBrush, 250, 570);
                 g.DrawEllipse(pBlau, 245, 568, 22, 22);
             } else {
-                g.DrawString("D", new Font("Arial", 11, FontStyle.Bold), RotBrush, 250, 570);
+                g.DrawString("D", Schrift, RotBrush, 250, 570);
                 g.DrawEllipse(pRot, 245, 568, 22, 22);
             }
             if (FarbeEinfahrt[4] == Color.Blue) {
-                g.DrawString("E", new Font("Arial", 11, FontStyle.Bold), BlauBrush, 880, 520);
+                g.DrawString("E", Schrift, BlauBrush, 880, 520);
                 g.DrawEllipse(pBlau, 875, 518, 22, 22);
             } else {
-                g.DrawString("E", new Font("Arial", 11, FontStyle.Bold), RotBrush, 880, 520);
+                g.DrawString("E", Schrift, RotBrush, 880, 520);
                 g.DrawEllipse(pRot, 875, 518, 22, 22);
             }
             // This lone sleeper is drawn before every layer, so any track drawn later can cover
@@ -242,7 +243,7 @@ namespace Railway {
                 }
             }
 
-            // The pens and brushes are created on every call and released here. An exception
+            // The pens, brushes and font are created on every call and released here. An exception
             // thrown while drawing would skip these calls.
             pBohle.Dispose();
             pBlau.Dispose();
@@ -250,6 +251,7 @@ namespace Railway {
             pRot.Dispose();
             RotBrush.Dispose();
             BlauBrush.Dispose();
+            Schrift.Dispose();
         }
         /// <summary>
         /// Builds every section of the plan. gleis.Add throws ArgumentException on a duplicate key,
@@ -277,7 +279,7 @@ namespace Railway {
             // the meaning is unchanged.
             s = new Streckenabschnitt(); s.nummer = 7; s.Strecke = GleisRichtung.Kurve; s.Typ = Bogen.UntenLinks; s.Nachbar_Ende = 1101; s.Nachbar_Start = 7; s.Ende = new Point(248, 191); s.Start = new Point(292, 235); s.Weiche_Ende = Weichen[2]; s.Weiche_Start = null; s.berechneKurvenpunkte(); gleis.Add(6, s);
             s = new Streckenabschnitt(); s.nummer = 8; s.Strecke = GleisRichtung.Horizontal; s.Nachbar_Start = 6; s.Nachbar_Ende = 8; s.Start = new Point(292, 235); s.Ende = new Point(334, 235); gleis.Add(7, s);
-            s = new Streckenabschnitt(); s.nummer = 9; s.Strecke = GleisRichtung.Kurve; s.Typ = Bogen.ObenRechts; s.Nachbar_Start = 7; s.Nachbar_Ende = 12; s.Start = new Point(332, 235); s.Ende = new Point(376, 279); s.Weiche_Start = Weichen[7]; s.Weiche_Ende = Weichen[3]; s.berechneKurvenpunkte(); gleis.Add(8, s);
+            s = new Streckenabschnitt(); s.nummer = 9; s.Strecke = GleisRichtung.Kurve; s.Typ = Bogen.ObenRechts; s.Nachbar_Start = 7; s.Nachbar_Ende = 12; s.Start = new Point(332, 235); s.Ende = new Point(376, 279); s.Weiche_Start = null; s.Weiche_Ende = Weichen[3]; s.berechneKurvenpunkte(); gleis.Add(8, s);
             s = new Streckenabschnitt(); s.nummer = 10; s.Strecke = GleisRichtung.Vertikal; s.Nachbar_Start = 15; s.Nachbar_Ende = 3; s.Start = new Point(605, 280); s.Ende = new Point(605, 165); s.Weiche_Start = Weichen[4]; s.Weiche_Ende = null; gleis.Add(9, s);
             // The right vertical line is split at points 5 and 13 into keys 1001, 1002 and 1003.
             // Points 5 and 13 join the curves key 18 and key 36.

@@ -320,7 +320,9 @@ namespace Railway
                 this.Position = this.Ende;
                 this.Abschnitt = letzterStreckenabschnitt;
                 this.letzterAbschnitt = this.abschnitt;
+                this.abschnitt = this.Abschnitt.nummer - 1;
                 this.Richtung = this.dreheFahrtrichtung(this.Richtung);
+                this.nextWeiche = ReferenceEquals(this.lastWeiche, this.Abschnitt.Weiche_Start) ? this.Abschnitt.Weiche_Ende : this.Abschnitt.Weiche_Start;
             }
             else if ((available == GleisRichtung.Kurve) && (given != GleisRichtung.Kurve))
             {

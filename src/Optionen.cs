@@ -439,7 +439,7 @@ namespace Railway
                     rdbFarbe[j, i].Checked = aktKonfigFarbe[j, i];
                 }
             }
-            for (int i = 0; i < aktKonfigGalerie.Count; i++)
+            for (int i = 0; i < aktKonfigGalerie.Count && i < clbGalerie.Items.Count; i++)
             {
                 clbGalerie.SetItemChecked(i, aktKonfigGalerie[i]);
             }
@@ -522,9 +522,9 @@ namespace Railway
                 var files = Directory.GetFileSystemEntries(gpfad);
                 foreach (var file in files)
                 {
-                    // Only these six exact spellings are accepted, so mixed-case extensions such
-                    // as ".Jpg" are skipped.
-                    if (Path.GetExtension(file) == ".JPG" || Path.GetExtension(file) == ".jpg" || Path.GetExtension(file) == ".JPEG" || Path.GetExtension(file) == ".jpeg" || Path.GetExtension(file) == ".BMP" || Path.GetExtension(file) == ".bmp")
+                    // JPEG and BMP pictures are accepted in any spelling of their extension, such as
+                    // ".Jpg".
+                    if (Path.GetExtension(file).ToLowerInvariant() == ".jpg" || Path.GetExtension(file).ToLowerInvariant() == ".jpeg" || Path.GetExtension(file).ToLowerInvariant() == ".bmp")
                     {
                         clbGalerie.Items.Add(Path.GetFileNameWithoutExtension(file), false);
                     }
@@ -542,11 +542,15 @@ namespace Railway
 
         private bool zeigeStationBilder()
         {
-            // Built-in pictures are set first so that stations without a checked item still show a
-            // picture. stationCity is not reset here.
+            // Built-in pictures and towns are set first so that stations without a checked item
+            // still show a picture and its town.
             imStation[0] = Resources.Bahnhof_links;
             imStation[1] = Resources.Bahnhof_rechtsunten;
             imStation[2] = Resources.Bahnhof_rechtsoben;
+            for (int i = 0; i < 3; i++)
+            {
+                stationCity[i] = Konstanten.StandardStations[i];
+            }
             if (rdbGalerie.Checked)
             {
                 // Any exception ends the loop silently. Stations loaded before it keep their

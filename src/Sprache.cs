@@ -144,8 +144,8 @@ namespace Railway
 
         public Sprache()                                                      // Konstruktor
         {
-            indexSprache     = SpracheNachLCID();
             CultInfo         = new CultureInfo(2057);                         // britische Kultur für Zahlendarstellung
+            indexSprache     = SpracheNachLCID();
         }
 
         /// <summary>

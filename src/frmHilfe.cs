@@ -272,6 +272,11 @@ namespace Railway
                 grafik.FillEllipse(Schwaerze, -Schienenbreite*4, 
                                                                     2*Schienenbreite, 2*Schienenbreite, 2*Schienenbreite);
                 grafik.ResetTransform();
+                PenZ.Dispose();
+                Pen3.Dispose();
+                BushZ.Dispose();
+                Platte1.Dispose();
+                Platte2.Dispose();
             }
 
             /// Gerade Streckenabschnitte zeichnen; Element [3] ist die Innenkurve
@@ -518,6 +523,11 @@ namespace Railway
 
             Blau2Pen.Dispose();
             Blau3Pen.Dispose();
+            Schwaerze2Pen.Dispose();
+            GrauPen.Dispose();
+            GruenPen.Dispose();
+            Ausfuellung.Dispose();
+            Schienen.Dispose();
             LokSection.Dispose();
             GrauFarbverlauf.Dispose();
             Platte2.Dispose();

@@ -45,6 +45,12 @@ namespace Railway.Tests
             return lok;
         }
 
+        /// <summary>The switch the train heads for lies at the end of its section that it runs towards.</summary>
+        private static bool weicheVoraus(Lok lok)
+        {
+            return lok.nextWeiche == null || Punkte.pAbstand(lok.nextWeiche.Beginn, lok.clockwise ? lok.Abschnitt.Ende : lok.Abschnitt.Start) < 5;
+        }
+
         /// <summary>One tick; the train must stay on the line of its section and move at most one step.</summary>
         private void schritt(Lok lok)
         {
@@ -72,6 +78,7 @@ namespace Railway.Tests
                 bereich.Inflate(lok.maxVelo, lok.maxVelo);
                 Assert.True(bereich.Contains(lok.Position), $"ausserhalb Gleis {a.nummer}: {lok.Position}");
             }
+            Assert.True(weicheVoraus(lok), $"Weiche {lok.nextWeiche?.nummer} nicht vor dem Zug auf Gleis {a.nummer}");
         }
 
         [Fact]
@@ -96,8 +103,10 @@ namespace Railway.Tests
         [InlineData(2)]
         [InlineData(3)]
         [InlineData(4)]
-        public void ZugVonJederEinfahrtBleibtAufDemGleis(int gleis)
+        [InlineData(2, 1 << 11 | 1 << 2 | 1)]                  // Weichen 12, 3 und 1 abbiegend: hinauf über Gleis 13 und Kurve 9
+        public void ZugVonJederEinfahrtBleibtAufDemGleis(int gleis, int maske = 0)
         {
+            stelle(maske);
             Lok lok = einsetzen(regie, modell, gleis, 5);
             int abschnitte = 0;
             for (int t = 0; t < 400; t++)
@@ -151,12 +160,13 @@ namespace Railway.Tests
         }
 
         [Theory]
-        [InlineData(3405, 0)]                                   // unten nach links auf der Geraden
-        [InlineData(31, 6)]                                     // in der Kurve hinauf nach links
-        public void GewendeterZugFaehrtAufDemGleisZurueck(int nummer, int schritteHinein)
+        [InlineData(3405, 3405, 0)]                             // unten nach links auf der Geraden
+        [InlineData(3406, 3405, 0)]                             // das Ende noch auf der vorigen Geraden
+        [InlineData(31, 31, 6)]                                 // in der Kurve hinauf nach links
+        public void GewendeterZugFaehrtAufDemGleisZurueck(int nummer, int zurueck, int schritteHinein)
         {
             Lok lok = einsetzen(regie, modell, 3, 5);
-            while (lok.Abschnitt.nummer != nummer || !lok.komplettAufGleis(GleisRichtung.Horizontal) && nummer > 1000)
+            while (lok.Abschnitt.nummer != nummer || !lok.komplettAufGleis(GleisRichtung.Horizontal) && nummer == zurueck && nummer > 1000)
             {
                 schritt(lok);
             }
@@ -166,7 +176,9 @@ namespace Railway.Tests
             }
             Point vorher = lok.Position;
             lok.dreheLok(modell.gleis[lok.letzterAbschnitt], false);
-            Assert.Equal(nummer, lok.Abschnitt.nummer);
+            Assert.Equal(zurueck, lok.Abschnitt.nummer);
+            Assert.Equal(zurueck - 1, lok.abschnitt);
+            Assert.True(lok.nextWeiche != null && weicheVoraus(lok));
             Assert.True(Punkte.pAbstand(vorher, lok.Position) <= lok.Laenge + 3);
             for (int t = 0; t < 30; t++)
             {

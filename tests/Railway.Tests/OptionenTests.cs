@@ -204,6 +204,25 @@ namespace Railway.Tests
             Assert.Equal(erstes.ToArgb(), pixel(150, 380).ToArgb());  // Bild im linken Bahnhof
             Assert.NotEqual(Color.White.ToArgb(), erstes.ToArgb());
 
+            // Ein Ordner mit weniger Bildern (der Ordnerdialog geht zu, der Pfad steht schon in den
+            // Einstellungen), dann Abbruch.
+            string klein = Path.Combine(galerie, "klein");
+            Directory.CreateDirectory(klein);
+            File.Copy(Path.Combine(galerie, "Potsdam.bmp"), Path.Combine(klein, "Potsdam.bmp"));
+            Properties.Settings.Default.GaleriePfad = klein;
+            int eintraege = 0;
+            bediene<Optionen>(fenster.btnOptionen, dialog =>
+            {
+                EventHandler ordnerZu = (o, e) => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f != dialog)?.Close();
+                Application.Idle += ordnerZu;
+                dialog.btnGalerie.PerformClick();
+                Application.Idle -= ordnerZu;
+                eintraege = dialog.clbGalerie.Items.Count;
+                dialog.btnAbbruch.PerformClick();
+            });
+            Assert.Equal(1, eintraege);
+            Assert.Equal(1, fenster.optionen.clbGalerie.Items.Count);
+
             // Ein Ordner, der sich nicht lesen lässt: zurück zu Standard.
             Properties.Settings.Default.GaleriePfad = galerie + "-fehlt";
             fenster.Dispose();
