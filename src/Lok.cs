@@ -75,7 +75,7 @@ namespace Railway
             switch (gleis)
             {
                 case 0:
-                    this.abschnitt = 0x23;
+                    this.abschnitt = 35;
                     this.Startweiche = 12;
                     this.Richtung = Fahrtrichtung.ObenLinks;
                     this.letzteRichtung = Fahrtrichtung.rechts;
@@ -86,7 +86,7 @@ namespace Railway
                     break;
 
                 case 1:
-                    this.abschnitt = 0x24;
+                    this.abschnitt = 36;
                     this.Startweiche = 13;
                     this.Richtung = Fahrtrichtung.UntenLinks;
                     this.letzteRichtung = Fahrtrichtung.links;
@@ -97,7 +97,7 @@ namespace Railway
                     break;
 
                 case 2:
-                    this.abschnitt = 0xd4e;
+                    this.abschnitt = 3406;
                     this.Startweiche = 14;
                     this.Richtung = Fahrtrichtung.rechts;
                     this.letzteRichtung = Fahrtrichtung.rechts;
@@ -111,7 +111,7 @@ namespace Railway
                     // Only start track 3 begins at -1 in this counter; all other starts begin at
                     // 0.
                     this.anzahlGleise = -1;
-                    this.abschnitt = 0x26;
+                    this.abschnitt = 38;
                     this.Startweiche = 15;
                     this.Richtung = Fahrtrichtung.oben;
                     this.letzteRichtung = Fahrtrichtung.oben;
@@ -122,8 +122,8 @@ namespace Railway
                     break;
 
                 case 4:
-                    this.abschnitt = 0xd49;
-                    this.Startweiche = 0x10;
+                    this.abschnitt = 3401;
+                    this.Startweiche = 16;
                     this.Richtung = Fahrtrichtung.links;
                     this.letzteRichtung = Fahrtrichtung.links;
                     this.clockwise = false;
@@ -163,19 +163,19 @@ namespace Railway
                 // which step by 10, return without touching it.
                 switch (Winkel % 360)
                 {
-                    case 0x00:
+                    case 0:
                         this.Richtung = ObenLinks ? Fahrtrichtung.ObenLinks : Fahrtrichtung.UntenRechts;
                         return;
 
-                    case 0x5A:
+                    case 90:
                         this.Richtung = ObenLinks ? Fahrtrichtung.ObenLinks : Fahrtrichtung.ObenRechts;
                         return;
 
-                    case 0xB4:
+                    case 180:
                         this.Richtung = ObenLinks ? Fahrtrichtung.UntenLinks : Fahrtrichtung.ObenRechts;
                         return;
 
-                    case 0x10E:
+                    case 270:
                         this.Richtung = ObenLinks ? Fahrtrichtung.UntenLinks : Fahrtrichtung.UntenRechts;
                         return;
                 }
@@ -425,7 +425,7 @@ namespace Railway
                     this.Position = this.Abschnitt.KurvenPunkte[c, wAlt];
                     // Nine steps of DeltaWinkel, that is ±90°, shift the curve's reference angle
                     // to the other end after the reverse.
-                    this.WinkelInKurve += 0x09 * this.DeltaWinkel;
+                    this.WinkelInKurve += 9 * this.DeltaWinkel;
                     // On a quarter angle the engine stands at the curve's start. It is nudged one
                     // step back and flagged, so the next step begins the turn again.
                     if ((this.Winkel % 90) == 0)
@@ -511,8 +511,8 @@ namespace Railway
                 // Ende lies Laenge pixels behind Position, against the heading. The Y term is
                 // added because screen Y grows downward. Example: Winkel 90 at (100,100) gives
                 // Ende (100,122) and Mitte (100,111).
-                this.Ende.X = this.position.X - ((int)(this.Laenge * Math.Cos((this.Winkel * 3.141592653589793) / 180.0)));
-                this.Ende.Y = this.position.Y + ((int)(this.Laenge * Math.Sin((this.Winkel * 3.141592653589793) / 180.0)));
+                this.Ende.X = this.position.X - ((int)(this.Laenge * Math.Cos((this.Winkel * Math.PI) / 180.0)));
+                this.Ende.Y = this.position.Y + ((int)(this.Laenge * Math.Sin((this.Winkel * Math.PI) / 180.0)));
                 this.Mitte.X = (this.position.X + this.Ende.X) / 2;
                 this.Mitte.Y = (this.position.Y + this.Ende.Y) / 2;
             }
@@ -642,14 +642,13 @@ namespace Railway
                 {
                     wAlt = (-this.Winkel + ((this.DeltaWinkel / 10) * 14));
                 }
-                var x = $"{this.counter}, {this.Winkel}, {wAlt}, {this.Wechsel}";
-                LokMotion.protokoll.WriteLine(x);
+                LokMotion.protokoll.WriteLine($"{this.counter}, {this.Winkel}, {wAlt}, {this.Wechsel}");
                 LokMotion.protokoll.Flush();
                 if (this.vorwaerts)
                 {
                     // The offset is applied perpendicular to the heading (Y of the delta to X, X
                     // to −Y), shifting the body sideways off the rail centre.
-                    g.TranslateTransform((float)(this.Position.X + (s * this.DeltaRichtung.Y)), (float)(this.Position.Y - (s * this.DeltaRichtung.X)));
+                    g.TranslateTransform(this.Position.X + (s * this.DeltaRichtung.Y), this.Position.Y - (s * this.DeltaRichtung.X));
                     g.RotateTransform(wAlt);
                     if (this.localClockwise)
                     {
@@ -664,7 +663,7 @@ namespace Railway
                         Lok = new GraphicsPath(new[] { new Point(-this.Laenge + 6, -5), new Point(0, -5), new Point(0, 9), new Point(-this.Laenge + 6, 9) }, new byte[] { 0, 1, 1, 1 });
                         fahrerUnten = new GraphicsPath(new[] { new Point(-this.Laenge + 6, -5), new Point(-this.Laenge, -5), new Point(-this.Laenge, 9), new Point(-this.Laenge + 6, 9) }, new byte[] { 0, 1, 1, 1 });
                         g.FillPath(SilberHintenRueckw, Lok);
-                        g.DrawLine(schwarzerStift, new Point(-this.Laenge + 8, 0x0b), new Point(-this.Laenge + 8, -7));
+                        g.DrawLine(schwarzerStift, new Point(-this.Laenge + 8, 11), new Point(-this.Laenge + 8, -7));
                         g.FillEllipse(Schwarz, -8, 0, 4, 4);
                     }
                 }
@@ -672,7 +671,7 @@ namespace Railway
                 {
                     // Reversing draws the body mirrored on the other side of Position, rotated by
                     // 180°.
-                    g.TranslateTransform((float)(this.Position.X - ((3 - s) * this.DeltaRichtung.Y)), (float)(this.Position.Y + ((3 - s) * this.DeltaRichtung.X)));
+                    g.TranslateTransform(this.Position.X - ((3 - s) * this.DeltaRichtung.Y), this.Position.Y + ((3 - s) * this.DeltaRichtung.X));
                     g.RotateTransform(-this.Winkel + 180);
                     Lok = new GraphicsPath(new[] { new Point(6, -9), new Point(this.Laenge, -9), new Point(this.Laenge, 5), new Point(6, 5) }, new byte[] { 0, 1, 1, 1 });
                     fahrerUnten = new GraphicsPath(new[] { new Point(6, -9), new Point(0, -9), new Point(0, 5), new Point(6, 5) }, new byte[] { 0, 1, 1, 1 });
@@ -682,7 +681,7 @@ namespace Railway
                 }
                 else
                 {
-                    g.TranslateTransform((float)(this.Position.X - ((3 - s) * this.DeltaRichtung.Y)), (float)(this.Position.Y + ((3 - s) * this.DeltaRichtung.X)));
+                    g.TranslateTransform(this.Position.X - ((3 - s) * this.DeltaRichtung.Y), this.Position.Y + ((3 - s) * this.DeltaRichtung.X));
                     g.RotateTransform(-this.Winkel + 180);
                     Lok = new GraphicsPath(new[] { new Point(6, -5), new Point(this.Laenge, -5), new Point(this.Laenge, 9), new Point(6, 9) }, new byte[] { 0, 1, 1, 1 });
                     fahrerUnten = new GraphicsPath(new[] { new Point(6, -5), new Point(0, -5), new Point(0, 9), new Point(6, 9) }, new byte[] { 0, 1, 1, 1 });
@@ -698,14 +697,14 @@ namespace Railway
             {
                 if (this.vorwaerts)
                 {
-                    g.TranslateTransform((float)(this.Position.X + (6 * this.DeltaRichtung.Y)), (float)(this.Position.Y - (6 * this.DeltaRichtung.X)));
+                    g.TranslateTransform(this.Position.X + (6 * this.DeltaRichtung.Y), this.Position.Y - (6 * this.DeltaRichtung.X));
                     g.RotateTransform(-this.Winkel);
                 }
                 else
                 {
                     // Backwards on straight track: the origin moves to the far end by Laenge along
                     // the heading, so the rotated shape covers the same pixels.
-                    g.TranslateTransform((float)((this.Position.X - (6 * this.DeltaRichtung.Y)) - (this.Laenge * this.DeltaRichtung.X)), (float)((this.Position.Y + (6 * this.DeltaRichtung.X)) - (this.Laenge * this.DeltaRichtung.Y)));
+                    g.TranslateTransform((this.Position.X - (6 * this.DeltaRichtung.Y)) - (this.Laenge * this.DeltaRichtung.X), (this.Position.Y + (6 * this.DeltaRichtung.X)) - (this.Laenge * this.DeltaRichtung.Y));
                     g.RotateTransform(-this.Winkel + 180);
                 }
                 Lok = new GraphicsPath(new[] { new Point(-16, -1), new Point(0, -1), new Point(0, 13), new Point(-16, 13) }, new byte[] { 0, 1, 1, 1 });
