@@ -305,15 +305,15 @@ namespace Railway
 
         public void dreheBeiGleiswechsel(Streckenabschnitt letzterStreckenabschnitt)
         {
-            GleisRichtung available = this.Abschnitt.Strecke;
-            GleisRichtung given = letzterStreckenabschnitt.Strecke;
+            GleisRichtung aktuelleStrecke = this.Abschnitt.Strecke;
+            GleisRichtung letzteStrecke = letzterStreckenabschnitt.Strecke;
             // The previous direction is saved first, because assigning Richtung below also
             // rewrites Winkel and DeltaRichtung.
             Fahrtrichtung stashFahrtrichtung = this.letzteRichtung;
             int minimum = 0;
             int reihe = 0;
             int bester = 0;
-            if ((available != GleisRichtung.Kurve) && (given != GleisRichtung.Kurve))
+            if ((aktuelleStrecke != GleisRichtung.Kurve) && (letzteStrecke != GleisRichtung.Kurve))
             {
                 // Straight to straight: the old tail becomes the new head. Position is set before
                 // Abschnitt changes, so Ende is computed with the already reversed Winkel.
@@ -324,9 +324,9 @@ namespace Railway
                 this.Richtung = this.dreheFahrtrichtung(this.Richtung);
                 this.nextWeiche = ReferenceEquals(this.lastWeiche, this.Abschnitt.Weiche_Start) ? this.Abschnitt.Weiche_Ende : this.Abschnitt.Weiche_Start;
             }
-            else if ((available == GleisRichtung.Kurve) && (given != GleisRichtung.Kurve))
+            else if ((aktuelleStrecke == GleisRichtung.Kurve) && (letzteStrecke != GleisRichtung.Kurve))
             {
-                if (given == GleisRichtung.Horizontal)
+                if (letzteStrecke == GleisRichtung.Horizontal)
                 {
                     // Back onto straight track: the head snaps onto the rail line through the
                     // section's start, keeping the tail's coordinate along the rail.
@@ -346,7 +346,7 @@ namespace Railway
                 this.nextWeiche = ReferenceEquals(this.lastWeiche, this.Abschnitt.Weiche_Start) ? this.Abschnitt.Weiche_Ende : this.Abschnitt.Weiche_Start;
                 this.clockwise = ((this.Abschnitt.Strecke == GleisRichtung.Horizontal) && (this.Position.X > this.Ende.X)) || ((this.Abschnitt.Strecke == GleisRichtung.Vertikal) && (this.Position.Y < this.Ende.Y));
             }
-            else if (given == GleisRichtung.Kurve)
+            else if (letzteStrecke == GleisRichtung.Kurve)
             {
                 this.Abschnitt = letzterStreckenabschnitt;
                 // The rotation sense follows from which end of the curve the head is nearer to.
@@ -365,7 +365,7 @@ namespace Railway
                 this.Position = this.Abschnitt.KurvenPunkte[reihe, bester];
                 // When coming from a curve the reference angle turns by 180°. Coming from straight
                 // track it takes the current heading.
-                this.WinkelInKurve = (available == GleisRichtung.Kurve) ? ((this.WinkelInKurve + 180) % 360) : (this.Winkel % 360);
+                this.WinkelInKurve = (aktuelleStrecke == GleisRichtung.Kurve) ? ((this.WinkelInKurve + 180) % 360) : (this.Winkel % 360);
                 this.DeltaWinkel = this.clockwise ? -10 : 10;
                 // Adding 360 before the modulo keeps the result in 0..359 when the step is
                 // negative. Example: 0 + 3·(-10) + 360 = 330.
@@ -401,28 +401,28 @@ namespace Railway
             }
             else
             {
-                int wAlt = 0;
+                int bester = 0;
                 int minimum = 0;
                 if (this.Abschnitt.Strecke == GleisRichtung.Kurve)
                 {
                     // Row 0 of KurvenPunkte holds the clockwise sample points and row 1 the
                     // anticlockwise ones, nine in each.
-                    int c = this.clockwise ? 0 : 1;
-                    minimum = Punkte.pAbstand(this.Ende, this.Abschnitt.KurvenPunkte[c, 0]);
+                    int reihe = this.clockwise ? 0 : 1;
+                    minimum = Punkte.pAbstand(this.Ende, this.Abschnitt.KurvenPunkte[reihe, 0]);
                     // The scan walks along the curve while the distance to the tail keeps falling.
                     // It stops at the first increase, so it finds the nearest point only if the
                     // distance along the row has a single minimum.
                     for (int i = 1; i < 9; i++)
                     {
-                        if (Punkte.pAbstand(this.Ende, this.Abschnitt.KurvenPunkte[c, i]) <= minimum)
+                        if (Punkte.pAbstand(this.Ende, this.Abschnitt.KurvenPunkte[reihe, i]) <= minimum)
                         {
-                            minimum = Punkte.pAbstand(this.Ende, this.Abschnitt.KurvenPunkte[c, i]);
-                            wAlt = i;
+                            minimum = Punkte.pAbstand(this.Ende, this.Abschnitt.KurvenPunkte[reihe, i]);
+                            bester = i;
                             continue;
                         }
                         break;
                     }
-                    this.Position = this.Abschnitt.KurvenPunkte[c, wAlt];
+                    this.Position = this.Abschnitt.KurvenPunkte[reihe, bester];
                     // Nine steps of DeltaWinkel, that is ±90°, shift the curve's reference angle
                     // to the other end after the reverse.
                     this.WinkelInKurve += 9 * this.DeltaWinkel;
@@ -435,7 +435,7 @@ namespace Railway
                     }
                     else
                     {
-                        this.Winkel = ((this.WinkelInKurve + (wAlt * this.DeltaWinkel)) + 360) % 360;
+                        this.Winkel = ((this.WinkelInKurve + (bester * this.DeltaWinkel)) + 360) % 360;
                     }
                 }
                 if ((this.Winkel % 90) == 0)
@@ -572,9 +572,8 @@ namespace Railway
 
         public void zeichneLok(Graphics g)
         {
-            Pen schwarzerStift = new Pen(this.Farbe, 2f);
-            Pen silberStift = new Pen(this.Farbe, 3f);
-            SolidBrush Punktsilber = new SolidBrush(this.Farbe);
+            Pen farbStift = new Pen(this.Farbe, 2f);
+            Pen breiterFarbStift = new Pen(this.Farbe, 3f);
             SolidBrush Dunkelgrau = new SolidBrush(Color.Gray);
             SolidBrush Schwarz = new SolidBrush(Color.Black);
             LinearGradientBrush SilberVornFahrend = new LinearGradientBrush(new Point(-7, -1), new Point(-7, 15), Color.Black, Color.Silver);
@@ -655,7 +654,7 @@ namespace Railway
                         Lok = new GraphicsPath(new[] { new Point(-this.Laenge + 6, -9), new Point(0, -9), new Point(0, 5), new Point(-this.Laenge + 6, 5) }, new byte[] { 0, 1, 1, 1 });
                         fahrerUnten = new GraphicsPath(new[] { new Point(-this.Laenge + 6, -9), new Point(-this.Laenge, -9), new Point(-this.Laenge, 5), new Point(-this.Laenge + 6, 5) }, new byte[] { 0, 1, 1, 1 });
                         g.FillPath(SilberVornRueckw, Lok);
-                        g.DrawLine(schwarzerStift, new Point(-this.Laenge + 6, -9), new Point(-this.Laenge + 6, 5));
+                        g.DrawLine(farbStift, new Point(-this.Laenge + 6, -9), new Point(-this.Laenge + 6, 5));
                         g.FillEllipse(Schwarz, -8, -4, 4, 4);
                     }
                     else
@@ -663,7 +662,7 @@ namespace Railway
                         Lok = new GraphicsPath(new[] { new Point(-this.Laenge + 6, -5), new Point(0, -5), new Point(0, 9), new Point(-this.Laenge + 6, 9) }, new byte[] { 0, 1, 1, 1 });
                         fahrerUnten = new GraphicsPath(new[] { new Point(-this.Laenge + 6, -5), new Point(-this.Laenge, -5), new Point(-this.Laenge, 9), new Point(-this.Laenge + 6, 9) }, new byte[] { 0, 1, 1, 1 });
                         g.FillPath(SilberHintenRueckw, Lok);
-                        g.DrawLine(schwarzerStift, new Point(-this.Laenge + 8, 11), new Point(-this.Laenge + 8, -7));
+                        g.DrawLine(farbStift, new Point(-this.Laenge + 8, 11), new Point(-this.Laenge + 8, -7));
                         g.FillEllipse(Schwarz, -8, 0, 4, 4);
                     }
                 }
@@ -676,7 +675,7 @@ namespace Railway
                     Lok = new GraphicsPath(new[] { new Point(6, -9), new Point(this.Laenge, -9), new Point(this.Laenge, 5), new Point(6, 5) }, new byte[] { 0, 1, 1, 1 });
                     fahrerUnten = new GraphicsPath(new[] { new Point(6, -9), new Point(0, -9), new Point(0, 5), new Point(6, 5) }, new byte[] { 0, 1, 1, 1 });
                     g.FillPath(SilberVornRueckw, Lok);
-                    g.DrawLine(schwarzerStift, new Point(6, -9), new Point(6, 5));
+                    g.DrawLine(farbStift, new Point(6, -9), new Point(6, 5));
                     g.FillEllipse(Schwarz, this.Laenge - 8, -4, 4, 4);
                 }
                 else
@@ -686,12 +685,12 @@ namespace Railway
                     Lok = new GraphicsPath(new[] { new Point(6, -5), new Point(this.Laenge, -5), new Point(this.Laenge, 9), new Point(6, 9) }, new byte[] { 0, 1, 1, 1 });
                     fahrerUnten = new GraphicsPath(new[] { new Point(6, -5), new Point(0, -5), new Point(0, 9), new Point(6, 9) }, new byte[] { 0, 1, 1, 1 });
                     g.FillPath(SilberHintenRueckw, Lok);
-                    g.DrawLine(schwarzerStift, new Point(8, 9), new Point(8, -5));
+                    g.DrawLine(farbStift, new Point(8, 9), new Point(8, -5));
                     g.FillEllipse(Schwarz, this.Laenge - 8, 0, 4, 4);
                 }
                 g.FillPath(Dunkelgrau, fahrerUnten);
-                g.DrawPath(silberStift, Lok);
-                g.DrawPath(schwarzerStift, fahrerUnten);
+                g.DrawPath(breiterFarbStift, Lok);
+                g.DrawPath(farbStift, fahrerUnten);
             }
             else
             {
@@ -718,9 +717,9 @@ namespace Railway
                 }
                 g.FillPath(SilberVornFahrend, Lok);
                 g.FillPath(Dunkelgrau, fahrerUnten);
-                g.DrawPath(silberStift, Lok);
-                g.DrawPath(schwarzerStift, fahrerUnten);
-                g.DrawLine(schwarzerStift, new Point(-this.Laenge + 6, -1), new Point(-this.Laenge + 6, 13));
+                g.DrawPath(breiterFarbStift, Lok);
+                g.DrawPath(farbStift, fahrerUnten);
+                g.DrawLine(farbStift, new Point(-this.Laenge + 6, -1), new Point(-this.Laenge + 6, 13));
                 g.FillEllipse(Schwarz, -8, 4, 4, 4);
             }
             // The transform is reset before the smoke, because the smoke is drawn in screen
@@ -734,11 +733,10 @@ namespace Railway
             {
                 this.zeichneRauch(g, this.doppel);
             }
-            schwarzerStift.Dispose();
-            silberStift.Dispose();
+            farbStift.Dispose();
+            breiterFarbStift.Dispose();
             Schwarz.Dispose();
             Dunkelgrau.Dispose();
-            Punktsilber.Dispose();
             SilberVornFahrend.Dispose();
             SilberHintenRueckw.Dispose();
             SilberVornRueckw.Dispose();

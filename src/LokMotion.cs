@@ -127,7 +127,7 @@ namespace Railway
                 // standard position and locked, and the train gets full speed.
                 if (zug.anzahlGleise == 0 && Punkte.pAbstand(zug.Position, this.Modell.Weichen[zug.Startweiche].Beginn) < 60 + zug.maxVelo && !this.Modell.Weichen[zug.Startweiche].gesperrt)
                 {
-                    this.Modell.Weichen[zug.Startweiche].abbiegen = (this.Modell.Weichen[zug.Startweiche].standard ? false : true);
+                    this.Modell.Weichen[zug.Startweiche].abbiegen = !this.Modell.Weichen[zug.Startweiche].standard;
                     this.Modell.Weichen[zug.Startweiche].gesperrt = true;
                     zug.aktuelleVelo = zug.maxVelo;
                 }
@@ -192,11 +192,11 @@ namespace Railway
         {
             // es sollte ein vorhandenes Gleis angesteuert werden
             GleisRichtung alteStrecke;
-            int tempRichtung = 0;
+            int kurvenIndex = 0;
             // Distance to the end the train is heading for: Ende when clockwise, Start otherwise.
             int abstand = Punkte.pAbstand(Lok.Position, (Lok.clockwise ? Lok.Abschnitt.Ende : Lok.Abschnitt.Start));
             // Stop distance before a switch, larger for diagonal travel.
-            int faktor = Lok.Winkel % 90 == 0 ? 44 : 56;
+            int haltAbstand = Lok.Winkel % 90 == 0 ? 44 : 56;
             Point alteLokPosition = Lok.Position;
 
             if (Lok.Abschnitt.Strecke == GleisRichtung.Kurve)
@@ -210,8 +210,8 @@ namespace Railway
                 Lok.Winkel = Lok.Winkel + Lok.DeltaWinkel;
                 // Index of the curve point reached so far, wrapped into 0..8 so negative steps
                 // also map into the table.
-                tempRichtung = (Lok.Winkel - Lok.WinkelInKurve) % 90 / Lok.DeltaWinkel;
-                tempRichtung = (tempRichtung + 9) % 9;
+                kurvenIndex = (Lok.Winkel - Lok.WinkelInKurve) % 90 / Lok.DeltaWinkel;
+                kurvenIndex = (kurvenIndex + 9) % 9;
                 // Near the end of the curve the train snaps to the end point so it cannot
                 // overshoot.
                 if (abstand < Lok.aktuelleVelo + 3)
@@ -220,7 +220,7 @@ namespace Railway
                 }
                 else
                 {
-                    Lok.Position = (Lok.clockwise ? Lok.Abschnitt.KurvenPunkte[0,tempRichtung] : Lok.Position = Lok.Abschnitt.KurvenPunkte[1,tempRichtung]);
+                    Lok.Position = (Lok.clockwise ? Lok.Abschnitt.KurvenPunkte[0,kurvenIndex] : Lok.Abschnitt.KurvenPunkte[1,kurvenIndex]);
                 }
             }
             else
@@ -316,13 +316,13 @@ namespace Railway
             Lok.abschnitt = Lok.Abschnitt.nummer - 1;
             if (Lok.clockwise)
             {
-                Lok.nextWeiche = Lok.Abschnitt.Weiche_Ende != null ? Lok.Abschnitt.Weiche_Ende : null;
-                Lok.lastWeiche = Lok.Abschnitt.Weiche_Start != null ? Lok.Abschnitt.Weiche_Start : null;
+                Lok.nextWeiche = Lok.Abschnitt.Weiche_Ende;
+                Lok.lastWeiche = Lok.Abschnitt.Weiche_Start;
             }
             else
             {
-                Lok.nextWeiche = Lok.Abschnitt.Weiche_Start != null ? Lok.Abschnitt.Weiche_Start : null;
-                Lok.lastWeiche = Lok.Abschnitt.Weiche_Ende != null ? Lok.Abschnitt.Weiche_Ende : null;
+                Lok.nextWeiche = Lok.Abschnitt.Weiche_Start;
+                Lok.lastWeiche = Lok.Abschnitt.Weiche_Ende;
             }
 
             int wAbstand = 0;
@@ -336,7 +336,7 @@ namespace Railway
                 {
                     // Stop inside a band one train length wide just before the stop distance, so a
                     // train moving in steps still hits it.
-                    if (wAbstand < faktor && wAbstand > faktor - Lok.Laenge)
+                    if (wAbstand < haltAbstand && wAbstand > haltAbstand - Lok.Laenge)
                     {
                         Lok.aktuelleVelo = 0;
                         Lok.doppelrauch = true;

@@ -182,13 +182,13 @@ namespace Railway
                         Loks[index].vorwaerts = false;
                         Loks[index].dreheLok(this.Modell.gleis[Loks[index].letzterAbschnitt], test);
                         ((RoyalLok)Loks[index]).ZeitImBahnhof = 0;
-                        ((RoyalLok)Loks[index]).aktuelleVelo = ((RoyalLok)Loks[index]).maxVelo;
+                        Loks[index].aktuelleVelo = Loks[index].maxVelo;
                         Kommentar = "";
                     }
                     else if (((RoyalLok)Loks[index]).ZeitImBahnhof == -20)
                     {
                         ((RoyalLok)Loks[index]).ZeitImBahnhof = 0;
-                        ((RoyalLok)Loks[index]).aktuelleVelo = ((RoyalLok)Loks[index]).maxVelo;
+                        Loks[index].aktuelleVelo = Loks[index].maxVelo;
                     }
 
                     for (int ix2 = 0; ix2 < 3; ix2++)
@@ -200,15 +200,15 @@ namespace Railway
                             if (!bRoyalInStation[ix2])
                             {
                                 ((RoyalLok)Loks[index]).ZeitImBahnhof = 1;
-                                ((RoyalLok)Loks[index]).aktuelleVelo = 1;
+                                Loks[index].aktuelleVelo = 1;
                                 Kommentar = Sprache.tGruss[aktuelleSprache];
                                 playSound(Properties.Resources.ef_HipHurra);
-                                anzahlGleise = ((RoyalLok)Loks[index]).anzahlGleise;
+                                anzahlGleise = Loks[index].anzahlGleise;
                             }
-                            else if (((RoyalLok)Loks[index]).ZeitImBahnhof == 0 && ((RoyalLok)Loks[index]).anzahlGleise > anzahlGleise + 3)  
+                            else if (((RoyalLok)Loks[index]).ZeitImBahnhof == 0 && Loks[index].anzahlGleise > anzahlGleise + 3)  
                             {
                                 ((RoyalLok)Loks[index]).ZeitImBahnhof = -1;
-                                Kommentar = Sprache.tNochEinmal[aktuelleSprache]; ;
+                                Kommentar = Sprache.tNochEinmal[aktuelleSprache];
                             }
                             bRoyalInStation[ix2] = true;
                             ((RoyalLok)Loks[index]).inStation = bRoyalInStation;
@@ -218,7 +218,7 @@ namespace Railway
                                 // blocks the caller for 5 seconds.
                                 this.zuege++;
                                 Loks.RemoveAt(index);
-                                System.Threading.Thread.Sleep(5000);
+                                Thread.Sleep(5000);
                                 bRoyalTrainStarten = false;
                                 bRoyalTrainFaehrt = false;
                                 bRoyalInStation[2] = bRoyalInStation[1] = bRoyalInStation[0] = false;
