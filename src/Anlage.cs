@@ -55,7 +55,7 @@ namespace Railway {
             Kurvenradius_aussen = 48;
             Schienenaufsatz = 3;
             Winkelabstand = 7;
-            for (int t = 0; t < 17; t++) {
+            for (int t = 0; t < Weichen.Length; t++) {
                 Weichen[t] = new Weiche(t);
             }
             // The Punkte calculations run before the plan is built, and generiereGleisplan calls
@@ -208,10 +208,7 @@ namespace Railway {
                                 // The pivot is (xmax, ymin) with no initial turn. This matches the
                                 // lower-left arc from 90 to 180 degrees.
                                 g.TranslateTransform(xmax, ymin);
-                                // The fixed count of 12 equals 90 / Winkelabstand only while
-                                // Winkelabstand is 7. It must be changed too if that spacing is
-                                // changed.
-                                for (int d = 0; d < 12; d++) { //Bohlen zeichnen
+                                for (int d = 0; d < (90 / Winkelabstand); d++) { //Bohlen zeichnen
                                     g.RotateTransform(Winkelabstand);
                                     g.DrawLine(pBohle, 0, Kurvenradius_aussen + Schienenaufsatz + 1, 0, Kurvenradius_aussen + Schienenaufsatz + 1 - Bohlenlaenge);
                                 }
@@ -226,7 +223,7 @@ namespace Railway {
                                 // lower-right arc from 0 to 90 degrees.
                                 g.TranslateTransform(xmin, ymin);
                                 g.RotateTransform(-90f);
-                                for (int d = 0; d < 12; d++) { //Bohlen zeichnen
+                                for (int d = 0; d < (90 / Winkelabstand); d++) { //Bohlen zeichnen
                                     g.RotateTransform(Winkelabstand);
                                     g.DrawLine(pBohle, 0, Kurvenradius_aussen + Schienenaufsatz + 1, 0, Kurvenradius_aussen + Schienenaufsatz + 1 - Bohlenlaenge);
                                 }
