@@ -1,4 +1,3 @@
-using System.Collections.ObjectModel;
 using System.Globalization;
 using System.IO;
 using System.Speech.Synthesis;
@@ -196,9 +195,7 @@ namespace Railway
         private bool SprecherVorhanden (int lcid)
         {
             bool   Ergebnis   = false;
-            ReadOnlyCollection <InstalledVoice> roCvoices;
-            roCvoices         = speaker.GetInstalledVoices();
-            foreach (InstalledVoice voice in roCvoices)
+            foreach (InstalledVoice voice in speaker.GetInstalledVoices())
             {
                 if (voice.VoiceInfo.Culture.LCID == lcid)
                 {

@@ -1,10 +1,3 @@
-#region Using directives
-
-using System.Speech.Synthesis;
-using System.Windows.Forms;
-
-#endregion
-
 namespace Railway
 {
 	/// <summary>

@@ -220,7 +220,6 @@ namespace Railway
 
             Pen Schienen = new Pen(Color.Black, 2f);
             Pen Schienenschatten = new Pen(Color.LightGray, 2f);
-            Pen GruenPen = new Pen(Color.Green, 2f);
             Brush Ausfuellung = new SolidBrush(Color.Gray);
             Brush Schwaerze = new SolidBrush(Color.Black);
             // The gradient points are in the locomotive's local coordinates and span y −1 to 15
@@ -236,7 +235,6 @@ namespace Railway
             {
                 Pen PenZ = new Pen(LokFarbe[x], 2f);
                 Pen Pen3 = new Pen(LokFarbe[x], 3f);
-                Brush BushZ = new SolidBrush(LokFarbe[x]);
 
                 Position.Y = Fahrbereich[x];
                 // TranslateTransform adds to the current transform, so the ResetTransform at the
@@ -274,7 +272,6 @@ namespace Railway
                 grafik.ResetTransform();
                 PenZ.Dispose();
                 Pen3.Dispose();
-                BushZ.Dispose();
                 Platte1.Dispose();
                 Platte2.Dispose();
             }
@@ -337,9 +334,6 @@ namespace Railway
 
             /// Shleifendarstellung Pen 3rd
             Pen Pen33 = new Pen(LokFarbe[2], 3f);
-            
-            /// Fuellung mit Settings
-            Brush Bush = new SolidBrush(LokFarbe[2]);
 
             /// Darstellung der Lokomotive auf Y = Lok 1
             Position.Y = Modell.HilfeGleise[0].Start.Y - 6;
@@ -374,10 +368,8 @@ namespace Railway
             Pen33.Dispose();
             Schienen.Dispose();
             Schienenschatten.Dispose();
-            GruenPen.Dispose();
             Schwaerze.Dispose();
             Ausfuellung.Dispose();
-            Bush.Dispose();
             GrauFarbverlauf.Dispose();
             Lokb.Dispose();
             Loka.Dispose();
@@ -459,23 +451,11 @@ namespace Railway
             /// PenCreate Blau
             Pen Blau3Pen = new Pen(LokFarbe[2], 3f);
             
-            /// PenCreate Schwärze
-            Pen Schwaerze2Pen = new Pen(Color.Black, 2f);
-            
-            /// PenCreate Grau
-            Pen GrauPen = new Pen(Color.LightGray, 2f);
-            
-            /// PenCreate Grün
-            Pen GruenPen = new Pen(Color.Green, 2f);
-            
             /// Füllfarbe Grau
             Brush Ausfuellung = new SolidBrush(Color.Gray);
 
             /// Schienen Schwärze2Pen
             Brush Schienen = new SolidBrush(Color.Black);
-
-            /// Verbindung
-            Brush LokSection = new SolidBrush(LokFarbe[2]);
 
             /// LinearGradientBrush
             LinearGradientBrush GrauFarbverlauf = new LinearGradientBrush(new Point(-7, -1), 
@@ -523,12 +503,8 @@ namespace Railway
 
             Blau2Pen.Dispose();
             Blau3Pen.Dispose();
-            Schwaerze2Pen.Dispose();
-            GrauPen.Dispose();
-            GruenPen.Dispose();
             Ausfuellung.Dispose();
             Schienen.Dispose();
-            LokSection.Dispose();
             GrauFarbverlauf.Dispose();
             Platte2.Dispose();
             Lok1.Dispose();
@@ -545,10 +521,9 @@ namespace Railway
             Graphics grafik = pea.Graphics;
 
             // 40 + 2·2 = 44, used as the arc radius, midway between the rail radii 40 and 48.
-            int Schleifendurchmesser = Kurvenradius_innen + 2 * Schienenbreite;
+            int Schleifenradius = Kurvenradius_innen + 2 * Schienenbreite;
 
             Pen Pen2 = new Pen(LokFarbe[2], 2f);
-            Pen Pen3 = new Pen(LokFarbe[2], 3f);
 
             // Darstellung der Fahrstrecke
             grafik.DrawLine(Pen2, Modell.HilfeGleise[1].Start.X, 10, Modell.HilfeGleise[1].Ende.X, 10);
@@ -558,8 +533,8 @@ namespace Railway
             if (Signal1.Abbiegen)
             {
                 grafik.TranslateTransform((Modell.HilfeGleise[3].Start.X - 12), 54);
-                grafik.DrawArc(Pen2, -Schleifendurchmesser, -Schleifendurchmesser - 1,
-                                                  2 * Schleifendurchmesser, 2 * Schleifendurchmesser,
+                grafik.DrawArc(Pen2, -Schleifenradius, -Schleifenradius - 1,
+                                                  2 * Schleifenradius, 2 * Schleifenradius,
                                                  -90, 92);
                 grafik.ResetTransform();
             }
@@ -569,7 +544,6 @@ namespace Railway
             }
 
             Pen2.Dispose();
-            Pen3.Dispose();
 
 
         }
