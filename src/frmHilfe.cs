@@ -454,8 +454,8 @@ namespace Railway
             /// Füllfarbe Grau
             Brush Ausfuellung = new SolidBrush(Color.Gray);
 
-            /// Schienen Schwärze2Pen
-            Brush Schienen = new SolidBrush(Color.Black);
+            /// Füllfarbe Schwarz
+            Brush Schwaerze = new SolidBrush(Color.Black);
 
             /// LinearGradientBrush
             LinearGradientBrush GrauFarbverlauf = new LinearGradientBrush(new Point(-7, -1), 
@@ -497,14 +497,14 @@ namespace Railway
             /// Vorderschwelle - sie reicht leicht über das Lokomotivende hinaus
             Grafik.DrawLine(Blau2Pen, new Point(-16, -1), new Point(-16, 2*Schienenbreite + 9));
 
-            Grafik.FillEllipse(Schienen, -Schienenbreite*4, 2*Schienenbreite, 2*Schienenbreite, 2*Schienenbreite);
+            Grafik.FillEllipse(Schwaerze, -Schienenbreite*4, 2*Schienenbreite, 2*Schienenbreite, 2*Schienenbreite);
             Grafik.ResetTransform();
 
 
             Blau2Pen.Dispose();
             Blau3Pen.Dispose();
             Ausfuellung.Dispose();
-            Schienen.Dispose();
+            Schwaerze.Dispose();
             GrauFarbverlauf.Dispose();
             Platte2.Dispose();
             Lok1.Dispose();
